@@ -1,0 +1,46 @@
+namespace Autodesk.C4R.Client.Diagnostics
+{
+   using Autodesk.Bcg.Diagnostics;
+   using Autodesk.Bcg.Diagnostics.Logging;
+
+   /// <summary>
+   /// Listing of extensions of LogItem class for SkyClient.
+   /// </summary>
+   public static class LogItemSkyClientExtensions
+   {
+      #region Methods \ Public methods
+
+      /// <summary>
+      /// Each setter marks the entry with the "skyclient" facet before storing its value; repeated
+      /// calls overwrite.
+      /// </summary>
+      public static void SetNumberOfElements(this LogItem item, long value)
+      {
+         item.AddIncludedFacet("skyclient");
+         item.Properties["skyclient_element_count"] = value;
+      }
+
+      public static void SetNumberOfCollaborators(this LogItem item, long value)
+      {
+         item.AddIncludedFacet("skyclient");
+         item.Properties["skyclient_collaborator_count"] = value;
+      }
+
+      public static void SetDelta(this LogItem item, long value)
+      {
+         item.AddIncludedFacet("skyclient");
+         item.Properties["skyclient_model_delta"] = value;
+      }
+
+      /// <summary>
+      /// The value is stored as given, with no unit conversion.
+      /// </summary>
+      public static void SetTimeDuration(this LogItem item, long value)
+      {
+         item.AddIncludedFacet("skyclient");
+         item.Properties["skyclient_time_duration"] = value;
+      }
+
+      #endregion
+   }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Autodesk.Bcg.Net;
+using Autodesk.Bcg.Net.Http;
+using Newtonsoft.Json;
+
+namespace Autodesk.C4R.Client.FeatureFlags.Model.Marshal
+{
+    internal class FeatureFlagsEnabledResponseMarshaller : RestServiceResponseMarshaller<FeatureFlagsEnabledResponse>
+    {
+        /// <summary>
+        /// PopulateObject fills the existing output instance, so fields absent from the body keep
+        /// their defaults.
+        /// </summary>
+        protected override async Task MarshalAsync(FeatureFlagsEnabledResponse output, HttpResponseMessage input)
+        {
+            JsonConvert.PopulateObject(await input.Content.ReadAsStringAsync().ConfigureAwait(false), output, Formatters.JsonFormatter.SerializerSettings);
+        }
+    }
+}
