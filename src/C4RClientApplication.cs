@@ -7,7 +7,9 @@ using Autodesk.C4R.Client.Analytics;
 using Autodesk.C4R.Client.FeatureFlags;
 using Autodesk.C4R.Client.Forge;
 using Autodesk.C4R.Client.ModelRpc;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
 using Autodesk.Bcg.Net.Http;
 using Autodesk.C4R.Client.Management;
 

@@ -5,7 +5,9 @@ using Autodesk.C4R.Client.FeatureFlags;
 using Autodesk.C4R.Client.Forge;
 using Autodesk.C4R.Client.Management;
 using Autodesk.C4R.Client.ModelRpc;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
 
 namespace Autodesk.C4R.Client
 {

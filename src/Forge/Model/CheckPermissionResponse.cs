@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.Bcg.Serialization;
 using Autodesk.C4R.Client.Forge.Model.Generic;
 
 namespace Autodesk.C4R.Client.Forge.Model

@@ -1,7 +1,6 @@
 using System.Net.Http;
 using System.Threading.Tasks;
 using Autodesk.Bcg.Net.Http;
-using Autodesk.Bcg.Serialization;
 using Newtonsoft.Json;
 
 namespace Autodesk.C4R.Client.Forge.Model.Marshal

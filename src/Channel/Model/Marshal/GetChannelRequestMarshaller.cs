@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Autodesk.Bcg.Net;
+using Autodesk.Bcg.Net.Http;
+
+namespace Autodesk.C4R.Client.Channel.Model.Marshal
+{
+    internal class GetChannelRequestMarshaller : RestServiceRequestMarshaller<GetChannelRequest>
+    {
+        /// <summary>
+        /// Produces GET channel/v1/{modelId} with the skipChannelCreation query parameter.
+        /// </summary>
+        public override async Task<IRequestMetadata> MarshalAsync(GetChannelRequest input)
+        {
+            var requestMetadata = await base.MarshalAsync(input).ConfigureAwait(false);
+
+            var skipChannelCreationSet = new HashSet<string>{input.SkipChannelCreation.ToString()};
+            var skipChannelCreationParameter = new KeyValuePair<string, HashSet<string>>("skipChannelCreation", skipChannelCreationSet);
+
+            requestMetadata.Method = HttpMethod.Get;
+            requestMetadata.PathComponents.Add("channel");
+            requestMetadata.PathComponents.Add("v1");
+            requestMetadata.PathComponents.Add(input.ModelId.ToString());
+            ((ICollection<KeyValuePair<string, HashSet<string>>>)requestMetadata.Parameters).Add(skipChannelCreationParameter);
+
+            return requestMetadata;
+        }
+    }
+}

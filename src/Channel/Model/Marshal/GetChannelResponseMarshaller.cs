@@ -1,0 +1,19 @@
+using System.Net.Http;
+using System.Threading.Tasks;
+using Autodesk.Bcg.Net.Http;
+using Newtonsoft.Json;
+
+namespace Autodesk.C4R.Client.Channel.Model.Marshal
+{
+    internal class GetChannelResponseMarshaller : RestServiceResponseMarshaller<GetChannelResponse>
+    {
+        /// <summary>
+        /// PopulateObject fills the existing output instance, so fields absent from the body keep
+        /// their defaults.
+        /// </summary>
+        protected override async Task MarshalAsync(GetChannelResponse output, HttpResponseMessage input)
+        {
+            JsonConvert.PopulateObject(await input.Content.ReadAsStringAsync().ConfigureAwait(false), output, Formatters.JsonFormatter.SerializerSettings);
+        }
+    }
+}
