@@ -1,0 +1,2 @@
+// Stand-in for the cloud gateway. Usage: dotnet run --project stubs/Gateway -- --urls URL DATAFILE
+Gateway.GatewayApp.Create(args).Run();
