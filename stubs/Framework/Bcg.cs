@@ -28,9 +28,10 @@ namespace Autodesk.Bcg
     {
         public IUnityContainer Container { get; } = new UnityContainer();
 
+        /// <summary>The stand-in has no configuration file: every section gets a default configuration.</summary>
         public void AddClientSideClientConfig(string sectionName, string registrationName)
         {
-            Container.RegisterInstance<IWebServiceClientConfig>(registrationName, new WebServiceClientConfig { SectionName = sectionName });
+            Container.RegisterInstance<IWebServiceClientConfig>(registrationName, new WebServiceClientConfig());
         }
     }
 

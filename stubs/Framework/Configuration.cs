@@ -19,13 +19,11 @@ namespace Autodesk.Bcg.Configuration
 
     public class WebServiceClientConfig : IWebServiceClientConfig
     {
-        public string SectionName { get; set; }
         public bool RecordDiagnostics { get; set; }
     }
 
     public class ConstantElement
     {
-        public string Name { get; set; }
         public string Value { get; set; }
     }
 
@@ -48,7 +46,7 @@ namespace Autodesk.Bcg.Configuration
                 constants.TryRemove(name, out _);
                 return;
             }
-            constants[name] = new ConstantElement { Name = name, Value = value };
+            constants[name] = new ConstantElement { Value = value };
         }
     }
 

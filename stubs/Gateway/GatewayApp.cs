@@ -133,7 +133,7 @@ namespace Gateway
                 {
                     return Results.NotFound();
                 }
-                var body = JObject.Parse(await new StreamReader(request.Body).ReadToEndAsync());
+                var body = await ReadJson(request);
                 var localTransId = body.GetValue("localTransId", StringComparison.OrdinalIgnoreCase).Value<int>();
                 var updates = model.Updates.Where(u => u.Value<int>("transactionId") >= localTransId);
                 return Results.Json(new
@@ -146,7 +146,7 @@ namespace Gateway
 
             app.MapPost("management/projects", async (HttpRequest request) =>
             {
-                var project = JObject.Parse(await new StreamReader(request.Body).ReadToEndAsync());
+                var project = await ReadJson(request);
                 var id = (string)project.GetValue("id", StringComparison.OrdinalIgnoreCase);
                 return storedProjects.TryAdd(id, project)
                     ? Results.Text(project.ToString(Formatting.None), "application/json")
@@ -159,13 +159,18 @@ namespace Gateway
 
             app.MapPost("analytics", async (HttpRequest request) =>
             {
-                var analyticsEvent = JObject.Parse(await new StreamReader(request.Body).ReadToEndAsync());
+                var analyticsEvent = await ReadJson(request);
                 var eventId = Guid.NewGuid().ToString();
                 Console.WriteLine($"analytics {eventId}: {analyticsEvent.ToString(Formatting.None)}");
                 return Results.Json(new { eventId });
             });
 
             return app;
+        }
+
+        private static async Task<JObject> ReadJson(HttpRequest request)
+        {
+            return JObject.Parse(await new StreamReader(request.Body).ReadToEndAsync());
         }
 
         private static IResult Channel(ConcurrentDictionary<Guid, string> channels, Guid modelId, bool skipChannelCreation)
