@@ -79,7 +79,7 @@ namespace Tests
         [InlineData(C4RClientApplication.ContextTenantProperty, 42)]
         [InlineData(C4RClientApplication.ConsumerSourceProperty, null)]
         [InlineData("endpoint", "http://127.0.0.1/")]
-        public void Initialize_RefusesAWronglyTypedProperty(string key, object value)
+        public void Initialize_RefusesAMissingOrWronglyTypedProperty(string key, object value)
         {
             var properties = GatewayFixture.Properties(fixture.Url);
             properties[key] = value;
