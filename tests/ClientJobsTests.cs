@@ -110,6 +110,7 @@ namespace Tests
             try
             {
                 Assert.True((await client.IsEnabledAsync(new FeatureFlagsEnabledRequest(" on "))).IsEnabled);
+                Assert.True((await client.IsEnabledAsync(new FeatureFlagsEnabledRequest("on", null, false))).IsEnabled);
             }
             finally
             {

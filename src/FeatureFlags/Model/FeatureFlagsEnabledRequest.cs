@@ -31,13 +31,13 @@ namespace Autodesk.C4R.Client.FeatureFlags.Model
         }
 
         /// <summary>
-        /// Replaces the configured namespace even when featureNamespace is null, which then
-        /// suppresses the namespace header.
+        /// Replaces the configured namespace unless featureNamespace is null or blank, which keeps
+        /// it.
         /// </summary>
         public FeatureFlagsEnabledRequest(string featureName, string featureNamespace, bool? defaultResult = null)
             : this(featureName)
         {
-            Namespace = featureNamespace;
+            Namespace = string.IsNullOrWhiteSpace(featureNamespace) ? Namespace : featureNamespace;
             DefaultResult = defaultResult;
         }
     }
