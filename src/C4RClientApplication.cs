@@ -56,9 +56,9 @@ namespace Autodesk.C4R.Client
                     new InjectionConstructor(new object[]
                         {
                             context,
-                            new ResolvedParameter<IWebServiceClientConfig>("GatewayConfig"),
-                            new ResolvedParameter<IWebServiceCredentials>("GatewayCredentials"),
-                            new ResolvedParameter<IWebServiceRequestSigner>("GatewaySigner"),
+                            new ResolvedParameter<IWebServiceClientConfig>(C4RConstants.GatewayConfig),
+                            new ResolvedParameter<IWebServiceCredentials>(C4RConstants.GatewayCredentials),
+                            new ResolvedParameter<IWebServiceRequestSigner>(C4RConstants.GatewaySigner),
                             properties[ContextTenantProperty],
                             properties[ConsumerSourceProperty],
                             properties[EndpointProperty] as EndpointElement
@@ -78,9 +78,9 @@ namespace Autodesk.C4R.Client
                         new InjectionConstructor(new object[]
                         {
                             context,
-                            new ResolvedParameter<IWebServiceClientConfig>("GatewayConfig"),
-                            new ResolvedParameter<IWebServiceCredentials>("GatewayCredentials"),
-                            new ResolvedParameter<IWebServiceRequestSigner>("GatewaySigner"),
+                            new ResolvedParameter<IWebServiceClientConfig>(C4RConstants.GatewayConfig),
+                            new ResolvedParameter<IWebServiceCredentials>(C4RConstants.GatewayCredentials),
+                            new ResolvedParameter<IWebServiceRequestSigner>(C4RConstants.GatewaySigner),
                             properties[ContextTenantProperty],
                             properties[ConsumerSourceProperty],
                             multiregions[region]
@@ -104,25 +104,25 @@ namespace Autodesk.C4R.Client
             Guard.IsNull(properties[EndpointProperty] as EndpointElement, "Endpoint Property");
 
             // register null credentials if not registered already
-            if (!container.IsRegistered<IWebServiceCredentials>("GatewayCredentials"))
+            if (!container.IsRegistered<IWebServiceCredentials>(C4RConstants.GatewayCredentials))
             {
                 // Registered only as a fallback, so a caller that registers real credentials
                 // before Initialize keeps them.
-                container.RegisterType<IWebServiceCredentials, NullCredentials>("GatewayCredentials",
+                container.RegisterType<IWebServiceCredentials, NullCredentials>(C4RConstants.GatewayCredentials,
                     new ContainerControlledLifetimeManager());
             }
 
             // register OAuth request signer if not registered already
-            if (!container.IsRegistered<IWebServiceRequestSigner>("GatewaySigner"))
+            if (!container.IsRegistered<IWebServiceRequestSigner>(C4RConstants.GatewaySigner))
             {
                 // This must come before the clients are registered, because they resolve
                 // "GatewaySigner" by name.
-                container.RegisterType<IWebServiceRequestSigner, OAuthRequestSigner>("GatewaySigner",
+                container.RegisterType<IWebServiceRequestSigner, OAuthRequestSigner>(C4RConstants.GatewaySigner,
                     new ContainerControlledLifetimeManager());
             }
 
             // load client side configuration into the BCG Application Context with module namespaces
-            context.AddClientSideClientConfig("Gateway", "GatewayConfig");
+            context.AddClientSideClientConfig(C4RConstants.GatewayServiceName, C4RConstants.GatewayConfig);
 
             // register individual client side rest service clients with passing multiple constructor values including configurations previously registered
             this.RegisterClient<IAnalyticsClient, AnalyticsClient>(context, properties);

@@ -16,8 +16,8 @@ namespace Autodesk.C4R.Client.Diagnostics
       /// </summary>
       public static void SetModelSize(this LogItem item, /* long */ /* bytes */ long value)
       {
-         item.AddIncludedFacet("skybase");
-         item.Properties["skybase_model_size_bytes"] = value;
+         item.AddIncludedFacet(SkyBaseFacet.FacetName);
+         item.Properties[SkyBaseFacet.ModelSize] = value;
       }
 
       /// <summary>
@@ -25,20 +25,20 @@ namespace Autodesk.C4R.Client.Diagnostics
       /// </summary>
       public static void SetModelGuid(this LogItem item, string value)
       {
-         item.AddIncludedFacet("skybase");
-         item.Properties["skybase_model_guid"] = value;
+         item.AddIncludedFacet(SkyBaseFacet.FacetName);
+         item.Properties[SkyBaseFacet.ModelGuid] = value;
       }
 
       public static void SetCorrelationId(this LogItem item, string value)
       {
-         item.AddIncludedFacet("skybase");
-         item.Properties["skybase_correlation_id"] = value;
+         item.AddIncludedFacet(SkyBaseFacet.FacetName);
+         item.Properties[SkyBaseFacet.CorrelationId] = value;
       }
 
       public static void SetProjectGuid(this LogItem item, string value)
       {
-         item.AddIncludedFacet("skybase");
-         item.Properties["skybase_project_guid"] = value;
+         item.AddIncludedFacet(SkyBaseFacet.FacetName);
+         item.Properties[SkyBaseFacet.ProjectGuid] = value;
       }
 
       #endregion

@@ -16,20 +16,20 @@ namespace Autodesk.C4R.Client.Diagnostics
       /// </summary>
       public static void SetNumberOfElements(this LogItem item, long value)
       {
-         item.AddIncludedFacet("skyclient");
-         item.Properties["skyclient_element_count"] = value;
+         item.AddIncludedFacet(SkyClientFacet.FacetName);
+         item.Properties[SkyClientFacet.NumberOfElements] = value;
       }
 
       public static void SetNumberOfCollaborators(this LogItem item, long value)
       {
-         item.AddIncludedFacet("skyclient");
-         item.Properties["skyclient_collaborator_count"] = value;
+         item.AddIncludedFacet(SkyClientFacet.FacetName);
+         item.Properties[SkyClientFacet.NumberOfCollaborators] = value;
       }
 
       public static void SetDelta(this LogItem item, long value)
       {
-         item.AddIncludedFacet("skyclient");
-         item.Properties["skyclient_model_delta"] = value;
+         item.AddIncludedFacet(SkyClientFacet.FacetName);
+         item.Properties[SkyClientFacet.Delta] = value;
       }
 
       /// <summary>
@@ -37,8 +37,8 @@ namespace Autodesk.C4R.Client.Diagnostics
       /// </summary>
       public static void SetTimeDuration(this LogItem item, long value)
       {
-         item.AddIncludedFacet("skyclient");
-         item.Properties["skyclient_time_duration"] = value;
+         item.AddIncludedFacet(SkyClientFacet.FacetName);
+         item.Properties[SkyClientFacet.TimeDuration] = value;
       }
 
       #endregion

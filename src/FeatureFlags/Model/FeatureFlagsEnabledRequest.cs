@@ -17,7 +17,7 @@ namespace Autodesk.C4R.Client.FeatureFlags.Model
         /// </summary>
         public FeatureFlagsEnabledRequest()
         {
-            ConstantElement featureFlagsNamespaceConstant = Settings.GeneralSettings.Constants.GetConstant("FeatureFlagNamespace");
+            ConstantElement featureFlagsNamespaceConstant = Settings.GeneralSettings.Constants.GetConstant(FeatureFlagsConstants.FeatureFlagNamespaceConstantName);
             if (featureFlagsNamespaceConstant != null && !string.IsNullOrWhiteSpace(featureFlagsNamespaceConstant.Value))
             {
                 Namespace = featureFlagsNamespaceConstant.Value;

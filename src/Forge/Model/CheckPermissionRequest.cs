@@ -45,12 +45,12 @@ namespace Autodesk.C4R.Client.Forge.Model
         {
             return new ApiDocument
             {
-                Resources = new ApiResource("commands")
+                Resources = new ApiResource(ForgeDmEntityTypes.Commands)
                 {
                     Attributes = {
                         ["extension"] = new JObject
                         {
-                            new JProperty("type", "commands:autodesk.core:CheckPermission"),
+                            new JProperty("type", ForgeDmTypes.CommandsCheckPermission),
                             new JProperty("version", "1.0"),
                             new JProperty("data", new JObject
                             {

@@ -17,7 +17,7 @@ namespace Autodesk.C4R.Client.FeatureFlags.Model.Marshal
         {
             var requestMetadata = await base.MarshalAsync(input).ConfigureAwait(false);
             requestMetadata.Method = HttpMethod.Get;
-            requestMetadata.PathComponents.Add("featureflags");
+            requestMetadata.PathComponents.Add(FeatureFlagsConstants.FeatureFlagsRootPath);
             // The namespace travels as a header rather than in the path, and blank values send no
             // header.
             if (!string.IsNullOrWhiteSpace(input.Namespace))
@@ -28,7 +28,7 @@ namespace Autodesk.C4R.Client.FeatureFlags.Model.Marshal
             // Sent only when set; bool.ToString gives "True" or "False".
             if (input.DefaultResult.HasValue)
             {
-                requestMetadata.Parameters.Add("defaultResult", new HashSet<string>(new[] { input.DefaultResult.Value.ToString() }));
+                requestMetadata.Parameters.Add(FeatureFlagsConstants.FeatureFlagDefaultResultParameter, new HashSet<string>(new[] { input.DefaultResult.Value.ToString() }));
             }
             return requestMetadata;
         }

@@ -20,7 +20,7 @@ namespace Autodesk.C4R.Client.Forge.Model.Marshal
         {
             C4RModelItem result = null;
 
-            if (item.ExtensionType == "items:autodesk.bim360:C4RModel")
+            if (item.ExtensionType == C4RModelItem.C4RModelExtensionType)
             {
                 result = new C4RModelItem(item);
 
