@@ -87,11 +87,10 @@ namespace Autodesk.C4R.Client
         /// <returns>A default endpoint URI.</returns>
         protected override Uri GetDefaultEndpoint()
         {
-            var result = new UriStringBuilder(this.Endpoint.Scheme,
+            return new UriStringBuilder(this.Endpoint.Scheme,
                 this.Endpoint.Host,
                 this.Endpoint.Port,
                 this.Endpoint.Path).ToUri();
-            return result;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Autodesk.C4R.Client.Diagnostics
       /// Each setter marks the entry with the "skybase" facet so its property is kept; a later call
       /// overwrites the earlier value.
       /// </summary>
-      public static void SetModelSize(this LogItem item, /* long */ /* bytes */ long value)
+      public static void SetModelSize(this LogItem item, /* bytes */ long value)
       {
          item.AddIncludedFacet(SkyBaseFacet.FacetName);
          item.Properties[SkyBaseFacet.ModelSize] = value;

@@ -48,11 +48,10 @@ namespace Autodesk.C4R.Client.Management
             AddProjectResponseMarshaller respMarshaller = new AddProjectResponseMarshaller();
 
             /// make a call to the base implementation (from RestClientBase) with our arguments to initiate the async HTTP op invocation workflow
-            var result = await base.InvokeAsync
+            // The response holds only the Project populated from the body.
+            return await base.InvokeAsync
                 <AddProjectRequest, AddProjectResponse>(
                 request, reqMarshaller, respMarshaller, cancellationToken).ConfigureAwait(false);
-            // The response holds only the Project populated from the body.
-            return result;
         }
     }
 }

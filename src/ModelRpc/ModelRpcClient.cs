@@ -36,12 +36,11 @@ namespace Autodesk.C4R.Client.ModelRpc
             ReadAllPermissionsUpdatesResponseMarshaller respMarshaller = new ReadAllPermissionsUpdatesResponseMarshaller();
 
             /// make a call to the base implementation (from RestClientBase) with our arguments to initiate the async HTTP op invocation workflow
-            var result = await base.InvokeAsync
-                <RpcReadAllPermissionsUpdatesRequest, RpcReadAllPermissionsUpdatesResponse>(
-                request, reqMarshaller, respMarshaller, token).ConfigureAwait(false);
             // Transport errors and cancellation propagate from InvokeAsync; the response fields
             // come from the response marshaller's JSON population.
-            return result;
+            return await base.InvokeAsync
+                <RpcReadAllPermissionsUpdatesRequest, RpcReadAllPermissionsUpdatesResponse>(
+                request, reqMarshaller, respMarshaller, token).ConfigureAwait(false);
         }
     }
 }

@@ -17,19 +17,17 @@ namespace Autodesk.C4R.Client.Channel.Model.Marshal
             var requestMetadata = await base.MarshalAsync(input).ConfigureAwait(false);
 
             // A null VersionUrn still yields a set holding one null entry.
-            var set = new HashSet<string>{input.VersionUrn};
-            var versionUrnParameter = new KeyValuePair<string, HashSet<string>>("versionUrn", set);
+            var versionUrnParameter = new KeyValuePair<string, HashSet<string>>("versionUrn", new HashSet<string>{input.VersionUrn});
 
-            var skipChannelCreationSet = new HashSet<string>{input.SkipChannelCreation.ToString()};
-            var skipChannelCreationParameter = new KeyValuePair<string, HashSet<string>>("skipChannelCreation", skipChannelCreationSet);
+            var skipChannelCreationParameter = new KeyValuePair<string, HashSet<string>>("skipChannelCreation", new HashSet<string>{input.SkipChannelCreation.ToString()});
             
             requestMetadata.Method = HttpMethod.Get;
             requestMetadata.PathComponents.Add("channel");
             requestMetadata.PathComponents.Add("v1");
             requestMetadata.PathComponents.Add(input.ProjectId.ToString());
             requestMetadata.PathComponents.Add(input.ModelId.ToString());
-            ((ICollection<KeyValuePair<string, HashSet<string>>>)requestMetadata.Parameters).Add(skipChannelCreationParameter);
-            ((ICollection<KeyValuePair<string, HashSet<string>>>)requestMetadata.Parameters).Add(versionUrnParameter);
+            requestMetadata.Parameters.Add(skipChannelCreationParameter);
+            requestMetadata.Parameters.Add(versionUrnParameter);
 
             return requestMetadata;
         }

@@ -38,10 +38,9 @@ namespace Autodesk.C4R.Client.Forge.Model.Marshal
             {
                 serializer.Serialize(sw, apiDocument);
             }
-            var s = sb.ToString();
             // The body is sent as UTF-8 bytes with no byte-order mark, because a new
             // UTF8Encoding() does not emit one.
-            var content = new ByteArrayContent(new UTF8Encoding().GetBytes(s));
+            var content = new ByteArrayContent(new UTF8Encoding().GetBytes(sb.ToString()));
             // The JSON:API media type is set on the content; a plain application/json type would
             // not mark the body as a JSON:API document.
             content.Headers.ContentType = new MediaTypeHeaderValue("application/vnd.api+json");
