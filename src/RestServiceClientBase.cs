@@ -48,15 +48,15 @@ namespace Autodesk.C4R.Client
             this.DefaultSigner = signer;
             // The handler is attached once per instance; since instances are container singletons,
             // every request from them gets these headers.
-            this.BeforeRequest += this.ClientSideRestServiceClient_BeforeRequest;
+            this.BeforeRequest += this.RestServiceClientBase_BeforeRequest;
         }
 
         /// <summary>
-        /// Handles ClientSideRestServiceClient_BeforeRequest's event by setting all the metadata.
+        /// Handles the BeforeRequest event by setting all the metadata.
         /// </summary>
         /// <param name="sender">Event sender.</param>
         /// <param name="e">Event argument.</param>
-        private void ClientSideRestServiceClient_BeforeRequest(object sender, BeforeRequestEventArgs e)
+        private void RestServiceClientBase_BeforeRequest(object sender, BeforeRequestEventArgs e)
         {
             // Extract the oauth accessToken from the context (will be a TokenCredential object) through the getFixedCredentials method
             // Pass the accessToken as the ContextIdentity of the request metadata 
