@@ -15,14 +15,13 @@ namespace Autodesk.C4R.Client.Channel.Model.Marshal
         {
             var requestMetadata = await base.MarshalAsync(input).ConfigureAwait(false);
 
-            var skipChannelCreationSet = new HashSet<string>{input.SkipChannelCreation.ToString()};
-            var skipChannelCreationParameter = new KeyValuePair<string, HashSet<string>>("skipChannelCreation", skipChannelCreationSet);
+            var skipChannelCreationParameter = new KeyValuePair<string, HashSet<string>>("skipChannelCreation", new HashSet<string>{input.SkipChannelCreation.ToString()});
 
             requestMetadata.Method = HttpMethod.Get;
             requestMetadata.PathComponents.Add("channel");
             requestMetadata.PathComponents.Add("v1");
             requestMetadata.PathComponents.Add(input.ModelId.ToString());
-            ((ICollection<KeyValuePair<string, HashSet<string>>>)requestMetadata.Parameters).Add(skipChannelCreationParameter);
+            requestMetadata.Parameters.Add(skipChannelCreationParameter);
 
             return requestMetadata;
         }
